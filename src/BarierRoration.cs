@@ -38,8 +38,8 @@ public class BarierRoration : MonoBehaviour
     void OnTriggerExit(Collider other)
     {
         Hashtable hash = new Hashtable ();
-        // Closing rotates to zero local angles, not to the rotation saved in Start.
-        hash.Add ("rotation",Vector3.zero);
+        // Closing rotates back to the rotation saved in Start.
+        hash.Add ("rotation",originalRotation.eulerAngles);
         hash.Add ("time",2.0f);
 		hash.Add ("islocal",true);
         iTween.RotateTo (barierGO,hash);

@@ -5,8 +5,8 @@ public class BreakButton : MonoBehaviour {
 	//singleton object
 	private static BreakButton instance;
 	/// <summary>
-	/// FindObjectOfType skips inactive objects. Start hides this object, so Show works only if
-	/// Instance was already cached while the object was active.
+	/// FindObjectOfType skips inactive objects, so Start keeps the instance before it hides this
+	/// object, and Show finds it.
 	/// </summary>
 	public static BreakButton Instance {
 		get {
@@ -23,6 +23,7 @@ public class BreakButton : MonoBehaviour {
 		//add touch down event
 		oc = GetComponent<ObserverCollider>();
 		oc.TouchDown += HandleTouchDown;
+		instance = this;
 		//hide on start
 		hide ();
 	}

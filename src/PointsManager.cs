@@ -146,6 +146,7 @@ public class PointsManager : MonoBehaviour {
     }
 
     private void HandleTimeUp() {
+        FinishLevel();
     }
 
     //function called to initialise points

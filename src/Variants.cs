@@ -17,10 +17,9 @@ public class Variants : ButtonCommand
 
 	public void SetVariantEnable (int VariantIndex, SceneType type)
 	{
-		// An index past the end is set to Length, which matches no slot, so every variant is
-		// hidden and none is reported.
+		// An index past the end is set to the last slot.
 		if (VariantIndex >= ButtonVariants.Length)
-				VariantIndex = ButtonVariants.Length;
+				VariantIndex = ButtonVariants.Length - 1;
 
 		for (int i = 0; i < ButtonVariants.Length; i++) {
 			if (VariantIndex == i) {

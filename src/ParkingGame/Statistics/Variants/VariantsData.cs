@@ -135,25 +135,24 @@ namespace ParkingGame.Statistics.Variants
 		/// </summary>
 		public void SaveVariant ()
 		{
-			// The key already contains Variant, so loading finds the value only when Variant is
-			// the same as when it was saved.
-			PlayerPrefs.SetInt (ExperimentName + Variant, Variant);
+			// Keyed by the experiment alone, so a load finds the saved variant.
+			PlayerPrefs.SetInt (ExperimentName, Variant);
 		}
 
 		public void SaveVariant (SceneType type)
 		{
-			PlayerPrefs.SetInt (ExperimentName + type.ToString() + Variant, Variant);
+			PlayerPrefs.SetInt (ExperimentName + type.ToString(), Variant);
 		}
 
 		public void LoadVariant ()
 		{
-			// A missing key gives 0, which also changes the key the next load uses.
-			Variant = PlayerPrefs.GetInt (ExperimentName + Variant);
+			// A missing key gives 0.
+			Variant = PlayerPrefs.GetInt (ExperimentName);
 		}
 
 		public void LoadVariant (SceneType type)
 		{
-			Variant = PlayerPrefs.GetInt (ExperimentName + type.ToString() + Variant);
+			Variant = PlayerPrefs.GetInt (ExperimentName + type.ToString());
 		}
 	}
 }

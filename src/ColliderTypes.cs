@@ -1,0 +1,5 @@
+public enum ColliderTypes
+{
+	Ground,
+	Obstacle
+}
