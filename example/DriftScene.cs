@@ -54,6 +54,12 @@ public class DriftScene
 		points.currentMultiplierTxt = Text("CurrentMultiplierTxt");
 		points.bonusPointValueTxt = Text("BonusPointValueTxt");
 		points.multiplierBar = new GameObject("MultiplierBar").transform;
+		points.debugTitles = new GameObject("DebugTitles");
+		points.slipAngle = Text("SlipAngle");
+		points.slipRatio = Text("SlipRatio");
+		points.slipVelo = Text("SlipVelo");
+		points.lateralSlip = Text("LateralSlip");
+		points.carVelocity = Text("CarVelocity");
 		points.startVelocity = 5;
 		points.endVelocity = 3;
 		points.startAngle = 10;

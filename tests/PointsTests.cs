@@ -38,6 +38,22 @@ public class PointsTests : SceneTest
 	}
 
 	[Fact]
+	public void DebugStatsShowTheFirstPoweredWheelAndTheStartChecks()
+	{
+		Frames(2);
+		points.showDebugStats = true;
+		scene.Drive(false);
+		scene.wheels[2].slipAngle = 30;
+		scene.wheels[3].slipAngle = -2;
+		Frames(1);
+		Assert.True(points.debugTitles.activeInHierarchy);
+		Assert.Equal("SLIP ANGLE 30.00", points.slipAngle.text);
+		Assert.Equal("CAR VELOCITY 12.00", points.carVelocity.text);
+		Assert.Equal(new Color(0, 1, 0), points.slipAngle.topColor);
+		Assert.Equal(new Color(1, 0, 0), points.slipRatio.topColor);
+	}
+
+	[Fact]
 	public void CrashDropsTheDriftAndTheMultiplier()
 	{
 		Frames(2);

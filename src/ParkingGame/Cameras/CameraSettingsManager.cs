@@ -18,12 +18,6 @@ namespace ParkingGame.Cameras
 		Free
 	}
 
-	public enum SceneType
-	{
-		Menu,
-		Level
-	}
-
 	/// <summary>
 	/// Holds the current camera view and puts the camera on its anchor: the cabin anchor in the cabin,
 	/// else the anchor of the current position. Free has no anchor and leaves the camera where it is.
