@@ -143,6 +143,10 @@ public class PointsManager : MonoBehaviour {
         if(GameStateRecorder.Instance) {
             GameStateRecorder.Instance.TimeSet -= HandleTimeSet;
         }
+
+        if(car) {
+            car.VehicleCollision -= CancelDrift;
+        }
     }
 
     private void HandleTimeUp() {
@@ -169,16 +173,17 @@ public class PointsManager : MonoBehaviour {
 
         drift = false;
 
+        // Stays disabled until FindPoweredWheels runs, so FixedUpdate and CancelDrift never touch
+        // a null car or poweredWheels.
+        this.enabled = false;
         if(GameManager.Instance.IsLevelLoaded) {
             FindPoweredWheels();
         }
         else {
+            GameManager.Instance.LevelLoaded -= FindPoweredWheels;
             GameManager.Instance.LevelLoaded += FindPoweredWheels;
         }
 
-        // Stays disabled until FindPoweredWheels runs, so FixedUpdate and CancelDrift never touch
-        // a null car or poweredWheels.
-        this.enabled = false;
         ResetMultiplier();
         // The string form is used because BonusPointsHide is started by name; StopCoroutine by
         // name only stops coroutines started that way.
@@ -189,7 +194,7 @@ public class PointsManager : MonoBehaviour {
 
     /// <summary>
     /// Must run after the level is loaded, since the car and its wheels are found by scene search.
-    /// The collision hook is attached on every call.
+    /// The collision hook is attached once, however often this runs for the same car.
     /// </summary>
     private void FindPoweredWheels() {
         car = FindObjectOfType(typeof(Car)) as Car;
@@ -207,6 +212,7 @@ public class PointsManager : MonoBehaviour {
         }
 
         this.enabled = true;
+        car.VehicleCollision -= CancelDrift;
         car.VehicleCollision += CancelDrift;
         carInit = true;
     }
@@ -264,7 +270,10 @@ public class PointsManager : MonoBehaviour {
 		// Disabled first so FixedUpdate cannot start or score another drift after the rounded
 		// points are banked.
 		this.enabled = false;
-		EndDrift();
+		// Only a running drift is banked; points left on screen were banked or dropped already.
+		if(drift) {
+			EndDrift();
+		}
         UpdateDisplayedTxts();
 	}
 
@@ -386,9 +395,7 @@ public class PointsManager : MonoBehaviour {
         currentPointValueTxt.text = currentPoints.ToString();
 
 		lastMultiplier = currentPointsMultiplier;
-        if(currentPointsMultiplier > 1) {
-            currentMultiplierTxt.text = "X" + currentPointsMultiplier;
-        }
+        currentMultiplierTxt.text = "X" + currentPointsMultiplier;
     }
 
     /// <summary>

@@ -31,6 +31,12 @@ public class ToggleView : ButtonCommand
 		GameManager.Instance.VehicleLoaded += OnVehicleLoaded;
 	}
 
+	void OnDestroy()
+	{
+		if (GameManager.Instance)
+			GameManager.Instance.VehicleLoaded -= OnVehicleLoaded;
+	}
+
 	void OnVehicleLoaded()
     {
         // A new vehicle resets the view to outside Back and restarts the cycle at the first entry.

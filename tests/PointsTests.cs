@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using ParkingGame.Gameplay;
 using UnityEngine;
 using Xunit;
@@ -144,6 +146,31 @@ public class PointsTests : SceneTest
 		Assert.False(points.IsDrifting);
 		Assert.True(points.totalPoints > 0);
 		Assert.Equal(0, points.totalPoints % 25);
+	}
+
+	[Fact]
+	public void TimeUpSoonAfterADriftEndsBanksItOnce()
+	{
+		scene.manager.roundTime = 3;
+		Frames(2);
+		scene.Drive(true);
+		Frames(50);
+		EndDrift();
+		int banked = points.totalPoints;
+		Frames(100);
+		Assert.False(scene.manager.IsGameStarted);
+		Assert.Equal(banked, points.totalPoints);
+	}
+
+	[Fact]
+	public void AVehicleLoadedIntoTheLoadedLevelIsScored()
+	{
+		Frames(2);
+		Action vehicleLoaded = (Action)typeof(GameManager).GetField("VehicleLoaded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scene.manager);
+		vehicleLoaded();
+		scene.Drive(true);
+		Frames(50);
+		Assert.True(points.IsDrifting);
 	}
 
 	[Fact]

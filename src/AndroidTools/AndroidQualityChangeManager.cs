@@ -163,10 +163,10 @@ namespace AndroidTools
 		private float ReadFloatParameter(string parameterName, float startValue)
 		{
 			float resultValue = startValue;
-			// An empty remote value keeps the default; a value that fails to parse makes TryParse
-			// write 0, not the default.
+			// An empty remote value, or one that does not parse, keeps the default.
 			if (PluginManager.GetRemoteParameter(parameterName) != string.Empty)
-				float.TryParse(PluginManager.GetRemoteParameter(parameterName), out resultValue);
+				if (!float.TryParse(PluginManager.GetRemoteParameter(parameterName), out resultValue))
+					resultValue = startValue;
 			
 			return resultValue;
 		}
@@ -178,7 +178,8 @@ namespace AndroidTools
 		{
 			int resultValue = startValue;
 			if (PluginManager.GetRemoteParameter(parameterName) != string.Empty)
-				int.TryParse(PluginManager.GetRemoteParameter(parameterName), out resultValue);
+				if (!int.TryParse(PluginManager.GetRemoteParameter(parameterName), out resultValue))
+					resultValue = startValue;
 			
 			return resultValue;
 		}
