@@ -17,10 +17,10 @@ public class CameraTypes
     private RelativeCameraPosition currentPosition;
     private CameraType currentType;
 
-    public CameraTypes(RelativeCameraPosition curp, CameraType curt)
+    public CameraTypes(RelativeCameraPosition position, CameraType type)
     {
-        currentPosition = curp;
-        currentType = curt;
+        currentPosition = position;
+        currentType = type;
     }
     /// <summary>
     /// The numbers set an explicit order from 0 to 5 for each view key.

@@ -6,12 +6,12 @@ public class CameraQualitySettings : MonoBehaviour {
 	
 	void Awake () {
 		// The far clip plane is cut to 1200 only when the inspector flag is set.
-		if (IsDevideSlow()) {
+		if (IsDeviceSlow()) {
 			gameObject.GetComponent<Camera>().farClipPlane = 1200;
 		}
 	}
 	
-	bool IsDevideSlow () {
+	bool IsDeviceSlow () {
 		return checkForTestSlowDevice;
 	}
 }

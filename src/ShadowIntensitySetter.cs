@@ -8,7 +8,7 @@ public class ShadowIntensitySetter : MonoBehaviour
     /// A bare Renderer is made only so that GetInterpolatedProbe has an argument.
     /// </summary>
     Renderer render = new Renderer();
-    Transform cabinTransfrorm;
+    Transform cabinTransform;
 
     private static ShadowIntensitySetter instance;
 	
@@ -31,12 +31,12 @@ public class ShadowIntensitySetter : MonoBehaviour
 		}
 		// This uses the static instance found in Start, so a ShadowIntensitySetter must be in the
 		// scene.
-		instance.UpdateShadowStrenght(lightDensity);
+		instance.UpdateShadowStrength(lightDensity);
 	}
 
-    void UpdateShadowStrenght(float strenght)
+    void UpdateShadowStrength(float strength)
     {
-        activeLight.shadowStrength = strenght;
+        activeLight.shadowStrength = strength;
     }
 
     void Start()
@@ -53,13 +53,13 @@ public class ShadowIntensitySetter : MonoBehaviour
 
     void Update()
     {
-        if(cabinTransfrorm!=null)
-            UpdateProbesInfo(render, cabinTransfrorm.position);
+        if(cabinTransform!=null)
+            UpdateProbesInfo(render, cabinTransform.position);
     }
 
     void SetCarTransform()
     {
         // Follows the vehicle root for probe sampling from the next level load on.
-        cabinTransfrorm = GameManager.Instance.Vehicle.transform;
+        cabinTransform = GameManager.Instance.Vehicle.transform;
     }
 }
