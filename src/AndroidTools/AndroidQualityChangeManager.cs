@@ -134,16 +134,16 @@ namespace AndroidTools
 			// Unsubscribes first so a later PerformanceInitialized event cannot run this setup
 			// twice.
 			DevicePerformance.Instance.PerformanceInitialized -= DevicePerformanceInitialized;
-			// A value of -1 means no saved choice yet; the default becomes 0 for Slow or slower
-			// devices and 4 otherwise, and is saved at once.
+			// A value of -1 means no saved choice yet; the default becomes Slow for Slow or slower
+			// devices and Fast otherwise, and is saved at once.
 			currentQuality = PlayerPrefs.GetInt(QualitySelected, -1);
 
 			if (currentQuality == -1)
 			{
 				if (DevicePerformance.Instance.ClassSlowerEqual(DevicePerformanceClass.Slow))
-					currentQuality = 0;
+					currentQuality = (int)DevicePerformanceClass.Slow;
 				else
-					currentQuality = 4;
+					currentQuality = (int)DevicePerformanceClass.Fast;
 
 				PlayerPrefs.SetInt(QualitySelected, currentQuality);
 			}
@@ -209,7 +209,7 @@ namespace AndroidTools
 
 		internal FirstRunState GetFirstRunState()
 		{
-			return (FirstRunState)PlayerPrefs.GetInt(stringFirstRunFPSCheck, 0);
+			return (FirstRunState)PlayerPrefs.GetInt(stringFirstRunFPSCheck, (int)FirstRunState.FirstRun);
 		}
 
 		internal void ChangeFirstRunState(FirstRunState state)
