@@ -548,8 +548,7 @@ public class PointsManager : MonoBehaviour {
     /// Only the x scale changes, so the bar's pivot decides which end it shrinks towards.
     /// </summary>
     private void SetMultiplierBar(float value) {
-        Vector3 newScale = new Vector3(value, 1, 1);
-        multiplierBar.localScale = newScale;
+        multiplierBar.localScale = new Vector3(value, 1, 1);
     }
 
     public void RectangleDriftZoneStart(int value) {

@@ -90,8 +90,7 @@ namespace ParkingGame.Statistics.Variants
 		public void RandomVariant ()
 		{
 			// The upper bound is exclusive for integers, so the result is only 0 or 1.
-			int randomVariant = Random.Range (0, 2);
-			SetVariant (randomVariant);
+			SetVariant (Random.Range (0, 2));
 		}
 
 		/// <summary>
@@ -102,8 +101,7 @@ namespace ParkingGame.Statistics.Variants
 		public void RandomVariant (int min, int max)
 		{
 			// Gives min up to max minus 1; for (0, 6) that is 0 to 5.
-			int randomVariant = Random.Range (min, max);
-			SetVariant (randomVariant);
+			SetVariant (Random.Range (min, max));
 		}
 
 
